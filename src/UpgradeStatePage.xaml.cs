@@ -259,6 +259,11 @@ namespace VNPFirmwareUpgrade
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            // Close is enabled only after the upgrade's end, so the send no longer reads the file.
+            this._VNPClient.OnDisconnected -= OnDisconnected;
+            this._VNPClient.OnFirmwareUpgradeResponse -= OnFirmwareUpgradeResponse;
+            this._VNPClient.OnDownloadProgressed -= OnDownloadProgressed;
+            this._fs.Dispose();
             this.Close();
         }
 
