@@ -64,7 +64,7 @@ namespace VNPFirmwareUpgrade
                 _currentDownloadSize += downloadSize;
                 // Shows bytes sent as a share of the whole file. For example, 524288 of 2097152
                 // bytes gives 25.
-                progressBar.Value = (double)_currentDownloadSize / (double)_fs.Length * 100;
+                progressBar.Value = (double)_currentDownloadSize / _fs.Length * 100;
             });
         }
 
