@@ -270,7 +270,7 @@ namespace VNPFirmwareUpgrade
         private void progressBar_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // The cast truncates the value, so 48.6 shows as 48%.
-            base.Title = VNPFirmwareUpgrade.Resources.Strings.TXT_UPGRADE_TITLE + " - " + (int)e.NewValue + "%";
+            this.Title = VNPFirmwareUpgrade.Resources.Strings.TXT_UPGRADE_TITLE + " - " + (int)e.NewValue + "%";
         }
     }
 }
